@@ -1,0 +1,40 @@
+// Stand-in for Obdalin.ClientLibrary, part of the forms framework that is not in the repository:
+// only the members that Security uses.
+namespace Obdalin.ClientLibrary
+{
+    using System.Collections;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// The request and the reply of the last server call, shared by the whole process.
+    /// </summary>
+    public static class ClientParam
+    {
+        /// <summary>
+        /// The key under which the server puts its error text.
+        /// </summary>
+        public const string ErrorKey = "ErrorMessage";
+
+        public static Hashtable SendParam = new Hashtable();
+        public static Hashtable GetParam = new Hashtable();
+
+        public static void InitilizeParam()
+        {
+            SendParam = new Hashtable();
+            GetParam = new Hashtable();
+        }
+
+        public static bool IsSuccess
+        {
+            get { return GetParam[ErrorKey] == null; }
+        }
+    }
+
+    public static class Clientlib
+    {
+        public static void ErrorShow(Hashtable param)
+        {
+            MessageBox.Show(param[ClientParam.ErrorKey] as string, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+    }
+}
