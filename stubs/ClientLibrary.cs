@@ -32,9 +32,16 @@ namespace Obdalin.ClientLibrary
 
     public static class Clientlib
     {
+        /// <summary>
+        /// Shows the reply's error text once: SYS06Client shows it, and its callers call this again.
+        /// </summary>
         public static void ErrorShow(Hashtable param)
         {
-            MessageBox.Show(param[ClientParam.ErrorKey] as string, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (param[ClientParam.ErrorKey] != null)
+            {
+                MessageBox.Show(param[ClientParam.ErrorKey] as string, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                param.Remove(ClientParam.ErrorKey);
+            }
         }
     }
 }
