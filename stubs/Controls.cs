@@ -3,6 +3,7 @@
 namespace Obdalin.Controls
 {
     using System;
+    using System.Collections.Generic;
     using System.Data;
     using System.Drawing;
     using System.Globalization;
@@ -104,7 +105,7 @@ namespace Obdalin.Controls
             }
         }
 
-        private System.Collections.Generic.IEnumerable<InputTextBox> Boxes()
+        private IEnumerable<InputTextBox> Boxes()
         {
             return Controls.OfType<InputTextBox>();
         }
