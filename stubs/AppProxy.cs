@@ -254,7 +254,8 @@ namespace Obdalin.Applib.APSYS06
         private static DataTable Table(SqliteConnection con, string sql, params object[] values)
         {
             DataTable table = new DataTable();
-            using (SqliteDataAdapter adapter = new SqliteDataAdapter(Command(con, sql, values)))
+            using (SqliteCommand cmd = Command(con, sql, values))
+            using (SqliteDataAdapter adapter = new SqliteDataAdapter(cmd))
             {
                 adapter.Fill(table);
             }

@@ -120,7 +120,6 @@ namespace Obdalin.Controls
         private Label m_caption = new Label();
         private TextBox m_text = new TextBox();
         private Button m_select = new Button();
-        private TagSelectMode m_selectMode;
 
         public InputTextBox()
         {
@@ -166,10 +165,9 @@ namespace Obdalin.Controls
 
         public TagSelectMode SelectMode
         {
-            get { return m_selectMode; }
+            get { return m_text.ReadOnly ? TagSelectMode.OnlySelect : TagSelectMode.Normal; }
             set
             {
-                m_selectMode = value;
                 m_text.ReadOnly = value == TagSelectMode.OnlySelect;
                 m_select.Visible = m_text.ReadOnly;
             }
