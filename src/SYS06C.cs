@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using Obdalin.Framework;
 
@@ -109,12 +110,17 @@ namespace Obdalin.Forms
         }
 
         /// <summary>
-        /// 确认按钮: the edit in progress is ended first, so it is saved too.
+        /// 确认按钮: the edit in progress is ended first, so it is saved too; rows without a 栏位
+        /// (such as the defaults row the grid leaves behind) are dropped, not stored.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
             this.Validate();
             this.BindingContext[m_grid.DataTable].EndCurrentEdit();
+            foreach (DataRow row in m_grid.DataTable.Select("col_no is null or col_no = ''"))
+            {
+                row.Delete();
+            }
             if (SYS06Client.Instance.SaveSYS06D5(m_grid))
             {
                 m_grid.DataTable.AcceptChanges();

@@ -88,7 +88,7 @@ namespace Obdalin.Applib.APSYS06
                 {
                     if (row.RowState == DataRowState.Modified || row.RowState == DataRowState.Deleted)
                     {
-                        Exec(con, "delete from messys06d5 where role_no=@p0 and prog_no=@p1 and col_no=@p2",
+                        Exec(con, "delete from messys06d5 where role_no=@p0 and prog_no=@p1 and col_no is @p2",
                             row["role_no", DataRowVersion.Original], row["prog_no", DataRowVersion.Original], row["col_no", DataRowVersion.Original]);
                     }
                     if (row.RowState == DataRowState.Modified || row.RowState == DataRowState.Added)

@@ -138,6 +138,7 @@ namespace Obdalin.Forms.Tests
                     DataRow row = table.NewRow();
                     row["col_no"] = "C2";
                     table.Rows.Add(row);
+                    table.Rows.Add(table.NewRow());
                     Click(f, "btnOK");
                 }),
                 Box("网格权限已归档"),
