@@ -324,6 +324,7 @@ namespace Obdalin.Forms
                 }
                 else
                 {
+                    this.DialogResult = DialogResult.OK;
                     this.Close();
                 }
             }

@@ -49,9 +49,9 @@ namespace Obdalin.Forms
 				object item = m_listView.SelectedItems[0];
 				ListItemSys	listItem	= item as ListItemSys;
 
-				if( listItem!=null )
+				if( listItem!=null && listItem.DoubleClick( ) )
 				{
-					listItem.DoubleClick( );
+					((TreeNodeSys)m_treeView.SelectedNode).LoadData( );
 				}
 			}
 		}
@@ -277,6 +277,11 @@ namespace Obdalin.Forms
 			m_listView.Columns.Add( "描述", 300, HorizontalAlignment.Left );
 			//=========================================================
 			ExchTable		et			= SYS06Client.Instance.GetRole_All();
+			if( et==null )
+			{
+				m_listView.EndUpdate( );
+				return;
+			}
 
 			foreach( DataRow dr in et.DataTable.Rows )
 			{
@@ -354,6 +359,7 @@ namespace Obdalin.Forms
 				SYS06B fUserPow	= new SYS06B( role_no );
 
 				fUserPow.ShowDialog( );
+				fUserPow.Dispose( );
 			}
 			catch{}
 		}
@@ -432,6 +438,11 @@ namespace Obdalin.Forms
 			m_listView.Columns.Add( "描述", 300, HorizontalAlignment.Left );
 			//=========================================================
 			ExchTable		et			= SYS06Client.Instance.GetUser_All();
+			if( et==null )
+			{
+				m_listView.EndUpdate( );
+				return;
+			}
 
 			foreach( DataRow dr in et.DataTable.Rows )
 			{
@@ -614,7 +625,7 @@ namespace Obdalin.Forms
 		{
 			TreeNodeProg node = m_menuView.SelectedNode as TreeNodeProg;
 
-			if( node!=null )
+			if( node!=null && node.NodeType=="GRID" )
 			{
 				node.LoadGrid( );
 			}
@@ -906,6 +917,7 @@ namespace Obdalin.Forms
 			SYS06C fProgGrid = new SYS06C(m_role_no, m_prog_no);
 
 			fProgGrid.ShowDialog();
+			fProgGrid.Dispose();
 		}
 	}
 

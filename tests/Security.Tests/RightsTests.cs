@@ -125,6 +125,9 @@ namespace Obdalin.Forms.Tests
             Step openGrid = On<SYS06B>(f =>
             {
                 TreeView menu = Find<TreeView>(f, "treMenu");
+                menu.SelectedNode = MenuNode(f, "系统管理", "用户资料", "btnAdd:新增用户");
+                DoubleClick(menu);
+                Assert.Empty(Application.OpenForms.OfType<SYS06C>());
                 menu.SelectedNode = MenuNode(f, "系统管理", "用户资料", "网格资料");
                 DoubleClick(menu);
             });

@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Obdalin.Controls;
@@ -56,6 +58,24 @@ namespace Obdalin.Forms.Tests
                 Box("群组已创建"),
                 On<AddRole>(f => Click(f, "btnClose")));
             Assert.Equal(new[] { "ARREN|系统管理员群组", "G1|group one" }, Rows(List));
+        }
+
+        /// <summary>
+        /// The list reload after 新角色 fails on the server: the error is shown, the list is left
+        /// empty and nothing is thrown.
+        /// </summary>
+        [Fact]
+        public void FailedReloadShowsTheErrorAndAnEmptyList()
+        {
+            Open("系统管理", "用户和角色", "角色");
+            Drive(() => Menu("新角色"),
+                On<AddRole>(f =>
+                {
+                    File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys06.db"), "not a database");
+                    Click(f, "btnClose");
+                }),
+                Box("not a database"));
+            Assert.Empty(List.Items);
         }
 
         [Fact]
