@@ -721,24 +721,25 @@ namespace Obdalin.Forms
 		public void SaveRole( )
 		{
 			// The save runs off the UI thread, so the window stays responsive while it waits on
-			// the server. Its message box is shown from that worker thread.
-			ThreadStart delegateCommand = new ThreadStart( cmdSaveRole );
+			// the server. Its message box is shown from that worker thread, and it saves a copy of
+			// the rights taken here, so ticks made meanwhile neither race with it nor get accepted.
+			ParameterizedThreadStart delegateCommand = new ParameterizedThreadStart( cmdSaveRole );
 			Thread thread = new Thread(delegateCommand);
 			thread.Name = "Run Cmmand";
-			thread.Start( );
+			thread.Start( dt_right.Copy( ) );
 		}
 		/// <summary>
-		/// This runs on a worker thread started by SaveRole. AcceptChanges runs before the table is
-		/// handed over, so every row state becomes Unchanged, and anything that reads row states
-		/// instead of values sees no edits.
+		/// This runs on a worker thread started by SaveRole, on the copy of dt_right that it hands
+		/// over. AcceptChanges runs before the copy is handed on, so every row state becomes
+		/// Unchanged, and anything that reads row states instead of values sees no edits.
 		/// </summary>
-		private void cmdSaveRole( )
+		private void cmdSaveRole( object right )
 		{
 			//===============================================================
 			ExchTable et = new ExchTable();
-			dt_right.AcceptChanges();
+			((DataTable)right).AcceptChanges();
 
-			et.DataTable = dt_right;
+			et.DataTable = (DataTable)right;
 			bool bRes = SYS06Client.Instance.SaveRole_Power( m_role_no, et ); 
 
 			if( bRes==true )
