@@ -205,7 +205,7 @@ namespace Obdalin.Forms
             this.Name = "SYS06B";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "权限设置";
-            this.Load += new System.EventHandler(this.SYS05B_Load);
+            this.Load += new System.EventHandler(this.SYS06B_Load);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.ResumeLayout(false);
@@ -266,9 +266,9 @@ namespace Obdalin.Forms
         /// Chaining to this() runs InitializeComponent first; role_no is read later in Load, so
         /// setting it after construction is early enough.
         /// </summary>
-        public SYS06B(String m_role): this()
+        public SYS06B(String role_no): this()
         {
-            role_no = m_role;
+            this.role_no = role_no;
         }
 
         private void init()
@@ -288,7 +288,7 @@ namespace Obdalin.Forms
         /// <summary>
         /// 窗口加载
         /// </summary>
-        private void SYS05B_Load(object sender, EventArgs e)
+        private void SYS06B_Load(object sender, EventArgs e)
         {
             //图片资源
             imgList = new ImageList();
