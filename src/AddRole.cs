@@ -47,8 +47,7 @@ namespace Obdalin.Forms
         {
             InitUserView();
             SelectDataConH = this.dataSYS05H;
-            this.dataSYS05H.DBMove()
-;
+            this.dataSYS05H.DBMove();
         }
 
         /// <summary>
@@ -150,13 +149,9 @@ namespace Obdalin.Forms
             {
                 foreach (System.Data.DataRow rowtemp in returntable.DataTable.Rows)
                 {
-                    string[] itemText = new string[3];
-                    itemText[0] = rowtemp["user_no"].ToString();
-                    itemText[1] = rowtemp["user_name"].ToString();
-                    itemText[2] = rowtemp["remark"].ToString();
-                    ListViewItem view = new ListViewItem(itemText[0]);
-                    view.SubItems.Add(itemText[1]);
-                    view.SubItems.Add(itemText[2]);
+                    ListViewItem view = new ListViewItem(rowtemp["user_no"].ToString());
+                    view.SubItems.Add(rowtemp["user_name"].ToString());
+                    view.SubItems.Add(rowtemp["remark"].ToString());
                     this.listUser.Items.Add(view);
                 }
             }
@@ -174,10 +169,9 @@ namespace Obdalin.Forms
         {
             if(this.listUser.SelectedItems.Count > 0)
             {
-                int item = this.listUser.SelectedItems.Count;
                 // Walks the selection backwards so removing an item does not shift the indices of
                 // selections still to be processed.
-                for (int i = item - 1; i >= 0; i--)
+                for (int i = this.listUser.SelectedItems.Count - 1; i >= 0; i--)
                 {
                    
                         string user = this.listUser.SelectedItems[i].Text;
