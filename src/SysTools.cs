@@ -32,10 +32,10 @@ namespace Obdalin.Forms
 			m_listView.StateImageList	= imgList;
 			m_listView.SmallImageList	=	imgList;
 			//=======================================================
-			TreeNodeRoot	treeNodeProgram = new TreeNodeRoot( treeView, listView );
+			TreeNodeRoot	treeNodeRoot = new TreeNodeRoot( treeView, listView );
 			//=======================================================
 			m_treeView.Nodes.Clear( );
-			m_treeView.Nodes.Add( treeNodeProgram );
+			m_treeView.Nodes.Add( treeNodeRoot );
 			m_treeView.ExpandAll( );
 			//=======================================================
 			m_treeView.AfterSelect	+= new TreeViewEventHandler( m_treeView_AfterSelect );
@@ -46,8 +46,7 @@ namespace Obdalin.Forms
 		{
 			if( m_listView.SelectedItems.Count>0 )
 			{
-				object item = m_listView.SelectedItems[0];
-				ListItemSys	listItem	= item as ListItemSys;
+				ListItemSys	listItem	= m_listView.SelectedItems[0] as ListItemSys;
 
 				if( listItem!=null && listItem.DoubleClick( ) )
 				{
@@ -240,10 +239,10 @@ namespace Obdalin.Forms
 			ImageIndex				= 0;
 			SelectedImageIndex		= 0;
 			//===============================================================
-			MenuItem	miNewRole	= new MenuItem( "新角色",	new System.EventHandler( MenuItem1_Click ) );
-			MenuItem	miDelRole	= new MenuItem( "删除",		new System.EventHandler( MenuItem2_Click ) );
-			MenuItem	miProRole	= new MenuItem( "属性",		new System.EventHandler( MenuItem3_Click ) );
-			MenuItem	miRightRole = new MenuItem( "权限设定", new System.EventHandler( MenuItem4_Click ) );
+			MenuItem	miNewRole	= new MenuItem( "新角色",	new System.EventHandler( miNewRole_Click ) );
+			MenuItem	miDelRole	= new MenuItem( "删除",		new System.EventHandler( miDelRole_Click ) );
+			MenuItem	miProRole	= new MenuItem( "属性",		new System.EventHandler( miProRole_Click ) );
+			MenuItem	miRightRole = new MenuItem( "权限设定", new System.EventHandler( miRightRole_Click ) );
 			//===============================================================
 			m_cntMenu				= new ContextMenu();
 
@@ -296,7 +295,7 @@ namespace Obdalin.Forms
 			//=========================================================
 		}
 
-		private void MenuItem1_Click(object sender, System.EventArgs e)
+		private void miNewRole_Click(object sender, System.EventArgs e)
 		{
 			AddRole fAddRole = new AddRole();
 			if( fAddRole.ShowDialog( ) == DialogResult.OK )
@@ -305,7 +304,7 @@ namespace Obdalin.Forms
 			}
 			fAddRole.Dispose( );
 		}
-		private void MenuItem2_Click(object sender, System.EventArgs e)
+		private void miDelRole_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -330,7 +329,7 @@ namespace Obdalin.Forms
 			}
 			catch{}
 		}
-		private void MenuItem3_Click(object sender, System.EventArgs e)
+		private void miProRole_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -350,7 +349,7 @@ namespace Obdalin.Forms
 			{
 			}
 		}
-		private void MenuItem4_Click(object sender, System.EventArgs e)
+		private void miRightRole_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -407,9 +406,9 @@ namespace Obdalin.Forms
 			ImageIndex				= 1;
 			SelectedImageIndex		= 1;
 			//===============================================================
-			MenuItem	miNewUser	= new MenuItem( "新用户",	new System.EventHandler( MenuItem1_Click ) );
-			MenuItem	miDelUser	= new MenuItem( "删除",		new System.EventHandler( MenuItem2_Click ) );
-			MenuItem	miProUser	= new MenuItem( "属性",		new System.EventHandler( MenuItem3_Click ) );
+			MenuItem	miNewUser	= new MenuItem( "新用户",	new System.EventHandler( miNewUser_Click ) );
+			MenuItem	miDelUser	= new MenuItem( "删除",		new System.EventHandler( miDelUser_Click ) );
+			MenuItem	miProUser	= new MenuItem( "属性",		new System.EventHandler( miProUser_Click ) );
 			//===============================================================
 			m_cntMenu				= new ContextMenu();
 
@@ -458,7 +457,7 @@ namespace Obdalin.Forms
 			//=========================================================
 		}
 
-		private void MenuItem1_Click(object sender, System.EventArgs e)
+		private void miNewUser_Click(object sender, System.EventArgs e)
 		{
 			AddUser fAddUser = new AddUser();
 			if( fAddUser.ShowDialog( ) == DialogResult.OK )
@@ -467,7 +466,7 @@ namespace Obdalin.Forms
 			}
 			fAddUser.Dispose( );
 		}
-		private void MenuItem2_Click(object sender, System.EventArgs e)
+		private void miDelUser_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -496,7 +495,7 @@ namespace Obdalin.Forms
 			}
 			catch{}
 		}
-		private void MenuItem3_Click(object sender, System.EventArgs e)
+		private void miProUser_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -555,7 +554,6 @@ namespace Obdalin.Forms
 				string str_modul_no		= dr["modul_no"].ToString();
 				string str_prog_no		= dr["prog_no"].ToString();
 				string str_prog_nm		= dr["prog_nm"].ToString();
-				string str_role_no		= dr["role_no"].ToString();
 				string str_obj_no		= dr["obj_no"].ToString();
 				string str_caption		= dr["caption"].ToString();
 				string str_is_browse	= dr["is_browse"].ToString();
